@@ -100,7 +100,7 @@ public class Camera : Behaviour
     }
 }
 
-public enum CursorLockMode { None, Locked, Confined }
+public enum CursorLockMode { None, Confined }
 
 public static class Cursor
 {
