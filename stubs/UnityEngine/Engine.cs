@@ -39,7 +39,7 @@ public static class Engine
     public static void Frame()
     {
         StartScripts();
-        var boxes = objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BoxCollider>()).Where(b => b != null).ToList();
+        var boxes = Components<BoxCollider>().ToList();
         foreach (var a in boxes)
             foreach (var b in boxes)
                 if (a != b && (a.isTrigger || b.isTrigger) && Overlap(a.transform.position, a.size, b.transform.position, b.size))
@@ -64,8 +64,10 @@ public static class Engine
         }
     }
 
-    public static List<MonoBehaviour> Scripts(bool enabledOnly) =>
-        objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.enabled || !enabledOnly).ToList();
+    /// <summary>The components of a type on the scene's active objects.</summary>
+    internal static IEnumerable<T> Components<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+
+    public static List<MonoBehaviour> Scripts(bool enabledOnly) => Components<MonoBehaviour>().Where(s => s.enabled || !enabledOnly).ToList();
 
     private static bool Overlap(Vector3 p, Vector3 s, Vector3 q, Vector3 t) =>
         System.Math.Abs(p.x - q.x) < (s.x + t.x) / 2 && System.Math.Abs(p.y - q.y) < (s.y + t.y) / 2 && System.Math.Abs(p.z - q.z) < (s.z + t.z) / 2;

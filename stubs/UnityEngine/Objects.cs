@@ -8,8 +8,7 @@ public class Object
 {
     public string name;
 
-    public static T FindObjectOfType<T>() where T : Object =>
-        Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).FirstOrDefault();
+    public static T FindObjectOfType<T>() where T : Object => Engine.Components<T>().FirstOrDefault();
 }
 
 public class GameObject : Object
