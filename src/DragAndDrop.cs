@@ -21,6 +21,7 @@ public class DragAndDrop : MonoBehaviour
     private Sprite closeHand, openHand;
 
     private bool take;
+    private Collider held;
 
     private void Awake()
     {
@@ -55,6 +56,7 @@ public class DragAndDrop : MonoBehaviour
             if (!other.transform.GetComponentInParent<PieceController>().isPlaced)
             {
                 take = true;
+                held = other;
                 other.gameObject.GetComponent<Rotation>().enabled = true;
                 other.gameObject.GetComponentInParent<Movement>().enabled = true;
                 // Child 0 of the collider's object is shown only while the piece is held; Disable
@@ -78,8 +80,8 @@ public class DragAndDrop : MonoBehaviour
             {
                 if (take)
                 {
-                    other.gameObject.GetComponent<AudioSource>().PlayOneShot(Drop,VolumeDrop);
-                    Disable(other);
+                    held.gameObject.GetComponent<AudioSource>().PlayOneShot(Drop,VolumeDrop);
+                    Disable(held);
                 }
 
             }

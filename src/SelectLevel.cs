@@ -38,6 +38,7 @@ public class SelectLevel : MonoBehaviour
         Cursor.lockState = CursorLockMode.Confined;
         Cursor.visible = false;
         level1.Select();
+        Color stored = color;
 
         // Each completed level adds 0.1 to the shadow alpha, starting from the stored colour.
         if(completed[0])
@@ -46,8 +47,8 @@ public class SelectLevel : MonoBehaviour
             colors.normalColor = Color.white;
             colors.selectedColor = Color.green;
             level1.colors = colors;
-            // Because color is stored back, the increase builds up over visits: base alpha 0.2
-            // with two levels done becomes 0.4 on the first visit and 0.6 on the next.
+            // color carries the sum from level to level and is put back after the last, so every
+            // visit starts from the base: alpha 0.2 with two levels done is 0.4 on each visit.
             ombra.color = new Color(color.r, color.g, color.b, color.a+0.1f);
             color = ombra.color;
         }
@@ -96,6 +97,7 @@ public class SelectLevel : MonoBehaviour
             ombra.color = new Color(color.r, color.g, color.b, color.a + 0.1f);
             color = ombra.color;
         }
+        color = stored;
 
         // The extra shadow object appears only once all six levels are done.
         if(Check())

@@ -63,7 +63,7 @@ public class GameTests
         var select = Find<SelectLevel>();
         Assert.Equal((Color.white, Color.green), (select.level2.colors.normalColor, select.level2.colors.selectedColor));
         Assert.NotEqual(Color.white, select.level1.colors.normalColor);
-        Assert.Equal(0.2f + 6 * 0.1f, select.ombra.color.a, 3);
+        Assert.Equal(0.3f, select.ombra.color.a, 3);
         Assert.False(select.ombraColor.activeSelf);
         Array.Fill(SelectLevel.completed, true);
         Do("click Level1", "press Escape");
@@ -78,7 +78,7 @@ public class GameTests
         Assert.False(Piece(2).isSelected);
         Do("rt 1", "run 1");
         AssertHeld(true, Piece(2));
-        Do("rt 0", "run 2");
+        Do("h -1", "run 24", "h 0", "rt 0", "run 2"); // over piece 1 too
         AssertHeld(false, Piece(2));
         Assert.Equal((1, 1), (Count("sound: Drag"), Count("sound: Drop")));
         Do("press Escape");
