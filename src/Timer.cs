@@ -26,7 +26,7 @@ public class Timer : MonoBehaviour
 
     public KeyCode Next;
 
-    private bool completed;
+    private bool timeUp;
 
     void Start()
     {
@@ -61,15 +61,15 @@ public class Timer : MonoBehaviour
         }
 
         // Next only works after time has run out.
-        if (completed && Input.GetKey(Next))
+        if (timeUp && Input.GetKey(Next))
         {
             SceneManager.LoadScene(1);
         }
 
-        looser();
+        CheckLose();
     }
 
-    private void looser()
+    private void CheckLose()
     {
         // Runs every frame once time is up; the sounded flag keeps the lose sound to a single
         // play.
@@ -78,7 +78,7 @@ public class Timer : MonoBehaviour
             isRunning = false;
             manager.MoveVelocity = 0;
             manager.RotationVelocity = 0;
-            completed = true;
+            timeUp = true;
             lose.SetActive(true);
             if (!sounded)
             {
