@@ -113,7 +113,7 @@ public class DragAndDrop : MonoBehaviour
     }
 
     /// <summary>
-    /// Undoes every step of a grab in the same order, so a piece left enabled would keep responding
+    /// Undoes every step of a grab in the same order; a piece left enabled would keep responding
     /// to stick input.
     /// </summary>
     private void Disable(Collider other)
